@@ -343,7 +343,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 				}
 			}
 			// x is the cell's column; after the last column the cursor wraps to the start of the
-			// next row.
+			// next row, and the padlock keeps its place on the button.
 			x = (int)(i % itemsIn_axis.x);
 			y = (int)(i / itemsIn_axis.x);
 
@@ -358,8 +358,8 @@ public class ItemButtonScroller2 : MonoBehaviour {
 				rBtn.y += itemSize.y + AppController.getMHeight(buttonMargin.y);
 
 				if(isItemsLock){
-					rLock.x = AppController.getMWidth(buttonMargin.x-40)+(rBtn.width/2);
-					rLock.y += itemSize.y + AppController.getMHeight(buttonMargin.y-40);
+					rLock.x = AppController.getMWidth(buttonMargin.x-20)+(rBtn.width/2);
+					rLock.y += itemSize.y + AppController.getMHeight(buttonMargin.y);
 				}
 			}
 			

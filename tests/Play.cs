@@ -33,8 +33,13 @@ static class Play {
 	}
 
 	public static T Show<T> (T component) where T : Component {
-		component.gameObject.SetActive (true);
+		Show (component.gameObject);
 		return component;
+	}
+
+	public static GameObject Show (GameObject g) {
+		g.SetActive (true);
+		return g;
 	}
 
 	public static Sprite Blank (int w, int h) {
