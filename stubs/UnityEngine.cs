@@ -193,6 +193,18 @@ namespace UnityEngine {
 			Input.keysUp.Clear ();
 			Input.mouseDown = false;
 		}
+
+		/// <summary>A touch down and up again at a screen point, in two frames.</summary>
+		public static void Tap (Vector2 screen) {
+			Frame (new Touch { phase = TouchPhase.Began, position = screen, deltaTime = Time.deltaTime });
+			Frame (new Touch { phase = TouchPhase.Ended, position = screen, deltaTime = Time.deltaTime });
+		}
+
+		/// <summary>Frames with no touch until that much time has passed.</summary>
+		public static void Wait (float seconds) {
+			float end = Time.time + seconds;
+			while (Time.time < end) Frame ();
+		}
 	}
 
 	public static class Time {

@@ -22,7 +22,7 @@ public class ButtonTests {
 		Assert.Equal (1f, button.transform.localScale.x, 3);
 		Assert.Equal (0, Application.loadedLevel);
 
-		Wait (0.3f);
+		Engine.Wait (0.3f);
 		Assert.Equal (1, AppController.gamePlayed);
 		Assert.Equal (1, PlayerPrefs.GetInt ("gamePlayed"));
 		Assert.Equal (new[] { "show MainMenu" }, Chartboost.requests);
@@ -88,10 +88,10 @@ public class ButtonTests {
 		Engine.Frame (T (TouchPhase.Began, ToScreen (0, 0)));
 		Assert.Same (button.clickedSprite, button.GetComponent<SpriteRenderer> ().sprite);
 		Assert.True (button.GetComponent<AudioSource> ().isPlaying);
-		Wait (0.1f);
+		Engine.Wait (0.1f);
 		Assert.Same (button.originalSprite, button.GetComponent<SpriteRenderer> ().sprite);
 		Assert.Equal (0, Application.loadedLevel);
-		Wait (0.05f);
+		Engine.Wait (0.05f);
 		Assert.Equal (new[] { "cache Default", "show Static", "show MainMenu" }, Chartboost.requests);
 		Assert.Equal (1, Application.loadedLevel);
 	}

@@ -57,9 +57,9 @@ public class DragTests {
 		Assert.False (marker.activeSelf);
 		Assert.True (helper.activeSelf && tool.GetComponent<SpriteRenderer> ().enabled);
 		Assert.Equal (new[] { "start" }, markerAnimator.triggers);
-		Wait (2.2f);
+		Engine.Wait (2.2f);
 		Assert.False (cutter.enabled);
-		Wait (0.2f);
+		Engine.Wait (0.2f);
 		Assert.True (cutter.enabled);
 		Assert.Same (tutorial.nextImage, tutorial.GetComponent<SpriteRenderer> ().sprite);
 	}

@@ -39,14 +39,14 @@ public class EatTests {
 		Show (eat);
 		Texture2D art = new Texture2D (200, 200), food = MakeFood (art);
 
-		Tap (ToScreen (0.1f, 0.1f));
+		Engine.Tap (ToScreen (0.1f, 0.1f));
 		Assert.Empty (Cleared (food));
 		TapAt (eat.gameObject);
 		Assert.True (animation.activeSelf);
 		animation.SendMessage ("AvtiveScroller");
 		Assert.True (scroller.activeSelf);
 
-		Tap (ToScreen (0.1f, 0.1f));
+		Engine.Tap (ToScreen (0.1f, 0.1f));
 		Assert.False (animation.activeSelf);
 		Assert.Equal (bite, Cleared (food));
 		Assert.Empty (Cleared (art));
@@ -58,7 +58,7 @@ public class EatTests {
 		UnityEngine.Screen.height = 1080;
 		btnEateClick.isEatAllow = true;
 		Texture2D food = MakeFood (new Texture2D (200, 200));
-		Tap (ToScreen (0.1f, 0.1f));
+		Engine.Tap (ToScreen (0.1f, 0.1f));
 		Assert.Equal (bite, Cleared (food));
 	}
 }

@@ -53,7 +53,7 @@ public class ListTests {
 	[Fact]
 	public void ChoosingAnUnlockedItemPutsItsSpriteOnTheDragableItemsAndTicksTheList () {
 		MakeList (4, 720, new[] { 0, 9, 0, 9 });
-		Tap (Cell (1));
+		Engine.Tap (Cell (1));
 		Assert.All (spriteChange, g => Assert.Same (listener.itemSprites [1], g.GetComponent<SpriteRenderer> ().sprite));
 		Assert.True (list.tick [0].activeSelf);
 		Assert.Equal (new[] { true, false, false }, btnNext.work_done);
@@ -83,15 +83,15 @@ public class ListTests {
 		cross.dbox = list.dialog;
 		Show (cross);
 
-		Tap (Cell (3));
+		Engine.Tap (Cell (3));
 		Assert.True (AppController.isDialogue);
 		Assert.Equal ("Play 7 times to unlock\n\n           this item", GUI.drawn.Single (d => d.kind == "Label").text);
-		Tap (Cell (0));
+		Engine.Tap (Cell (0));
 		Assert.NotSame (listener.itemSprites [0], Shown ());
 
 		TapAt (cross.gameObject);
 		Assert.False (list.dialog.activeSelf);
-		Tap (Cell (0));
+		Engine.Tap (Cell (0));
 		Assert.Same (listener.itemSprites [0], Shown ());
 	}
 
@@ -111,7 +111,7 @@ public class ListTests {
 		Assert.Same (listener.itemSprites [0], Shown ());
 		Assert.Equal (110, list.scrollBarPosition.y);
 
-		Tap (Cell (0));
+		Engine.Tap (Cell (0));
 		Assert.Same (listener.itemSprites [1], Shown ());
 	}
 

@@ -54,19 +54,8 @@ static class Play {
 		return new Touch { phase = phase, position = screen, deltaPosition = new Vector2 (dx, dy), deltaTime = Time.deltaTime };
 	}
 
-	/// <summary>A touch down and up again at a screen point, then the given seconds of frames.</summary>
-	public static void Tap (Vector2 screen, float wait = 0) {
-		Engine.Frame (T (TouchPhase.Began, screen));
-		Engine.Frame (T (TouchPhase.Ended, screen));
-		Wait (wait);
-	}
-
 	public static void TapAt (GameObject g, float wait = 0.5f) {
-		Tap (ToScreen (g.transform.position.x, g.transform.position.y), wait);
-	}
-
-	public static void Wait (float seconds) {
-		float end = Time.time + seconds;
-		while (Time.time < end) Engine.Frame ();
+		Engine.Tap (ToScreen (g.transform.position.x, g.transform.position.y));
+		Engine.Wait (wait);
 	}
 }
