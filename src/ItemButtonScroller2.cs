@@ -105,7 +105,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 						scrollBarPosition.x -= frameVelocity * Time.deltaTime;
 					}
 					
-					if (t >= inertiaDuration) {
+					if (t >= 1.0f) {
 						scrollVelocity = 0.0f;
 					}
 				}
@@ -426,6 +426,11 @@ public class ItemButtonScroller2 : MonoBehaviour {
 	}
 	
 	void onItemClicked (int itemIndex) {
+
+		// An empty cell of a part-filled last row has no item.
+		if (itemIndex >= totalItems) {
+			return;
+		}
 
 		// With locking on, a locked item opens the unlock dialogue and never reaches the listener.
 		if (isItemsLock) {

@@ -96,6 +96,18 @@ public class ListTests {
 	}
 
 	[Fact]
+	public void ATapOnAnEmptyCellOfAPartFilledLastRowChoosesNothing () {
+		MakeList (3, 720, new[] { 0, 0, 0 });
+		list.parallelItems = 2;
+		Engine.Frame ();
+		Engine.Tap (new Vector2 (170, 720 - 170));
+		Assert.False (AppController.isDialogue);
+		Assert.False (list.tick [0].activeSelf);
+		Engine.Tap (new Vector2 (170, 720 - 60));
+		Assert.Same (listener.itemSprites [1], Shown ());
+	}
+
+	[Fact]
 	public void MovesOverFivePixelsScrollInsteadOfTappingAndATapThenPicksTheCellAtTheNewPosition () {
 		MakeList (6, 300);
 		Engine.Frame (T (TouchPhase.Began, Cell (0)));
