@@ -34,7 +34,7 @@ public class MarkerListner : MonoBehaviour {
         if (gameObject.GetComponent<Collider2D>().bounds.Intersects(marker.GetComponent<Collider2D>().bounds))
         {
             marker.SetActive(false);
-            if (soundChk2)
+            if (soundChk2 && AppController.IsSound)
             {
                 GetComponent<AudioSource>().Play();
             }
