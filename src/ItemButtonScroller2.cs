@@ -99,7 +99,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 					
 					// The signs follow the drag: moving the finger up raises the scroll offset y,
 					// and moving it right lowers the offset x.
-					if ((int)orientation == (int)ORIENTATION.VERTICAL) {
+					if (orientation == ORIENTATION.VERTICAL) {
 						scrollBarPosition.y += frameVelocity * Time.deltaTime;
 					} else {
 						scrollBarPosition.x -= frameVelocity * Time.deltaTime;
@@ -120,7 +120,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 			
 			// A new touch inside the list picks the cell under it and stops any flick.
 			if (touch.phase == TouchPhase.Began && isInRect) {
-				selectedItemIndex = TouchToRowIndex (touch.position);
+				selectedItemIndex = TouchToItemIndex (touch.position);
 				previousDelta = 0.0f;
 				scrollVelocity = 0.0f;
 			} else if (touch.phase == TouchPhase.Canceled || !isInRect) {
@@ -128,7 +128,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 				previousDelta = 0.0f;
 			} else if (touch.phase == TouchPhase.Moved && isInRect) {
 				
-				if ((int)orientation == (int)ORIENTATION.VERTICAL) {
+				if (orientation == ORIENTATION.VERTICAL) {
 					
 					// Moves of 5 pixels or less count as jitter, so a tap still selects.
 					if (touch.deltaPosition.y > 5.0f || touch.deltaPosition.y < -5.0f) {
@@ -249,7 +249,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 				} else {
 					// E.g. direction 2 and a frame of 1/60 s give 2 × 15 × 60 = 1800 pixels per
 					// second.
-					scrollVelocity = (direction) * 15 / touch.deltaTime;
+					scrollVelocity = direction * 15 / touch.deltaTime;
 					timeTouchPhaseEnded = Time.time;
 				}
 			}	
@@ -266,7 +266,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 			listVisibleInWindowSize = new Vector2 (windowRect.width - (2.0f * AppController.getMWidth(listPadding.x)), windowRect.height - (2.0f * AppController.getMHeight(listPadding.y)));
 			// scrollerId is the IMGUI window id, so lists shown at the same time need different
 			// ids.
-			Rect rWin = GUI.Window (scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
+			GUI.Window (scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
 			
 		}
 		
@@ -284,17 +284,16 @@ public class ItemButtonScroller2 : MonoBehaviour {
 		
 		int totalRows = 0;
 		int x = 0;
-		int y = 0;
 		
 		// Rows round up: 7 items with 3 per row make 3 rows.
 		if (totalItems % parallelItems == 0) {
-			totalRows = totalItems / (parallelItems);
+			totalRows = totalItems / parallelItems;
 		} else {
-			totalRows = totalItems / (parallelItems) + 1;
+			totalRows = totalItems / parallelItems + 1;
 		}
 		// parallelItems counts cells across the scroll direction: rows in a horizontal list,
 		// columns in a vertical one.
-		if ((int)orientation == (int)ORIENTATION.HORIZONTAL) {
+		if (orientation == ORIENTATION.HORIZONTAL) {
 			itemsIn_axis.x = totalRows;
 			itemsIn_axis.y = parallelItems;
 		} else {
@@ -306,8 +305,8 @@ public class ItemButtonScroller2 : MonoBehaviour {
 		Rect rView;
 		Vector2 viewSize;
 		// Each cell is the item size plus one margin.
-		viewSize.x = itemsIn_axis.x * (itemSize.x + AppController.getMWidth((buttonMargin.x)));
-		viewSize.y = itemsIn_axis.y * (itemSize.y + AppController.getMHeight((buttonMargin.y)));
+		viewSize.x = itemsIn_axis.x * (itemSize.x + AppController.getMWidth(buttonMargin.x));
+		viewSize.y = itemsIn_axis.y * (itemSize.y + AppController.getMHeight(buttonMargin.y));
 		
 		rView = new Rect (0.0f, 0.0f, viewSize.x, viewSize.y);
 		
@@ -322,8 +321,8 @@ public class ItemButtonScroller2 : MonoBehaviour {
 			// The padlock starts 20 units before the button's middle and is 40 wide, so it is
 			// centred; both sides use getMWidth, so it is square.
 			rLock = 
-				new Rect (AppController.getMWidth((buttonMargin.x)-20)+(rBtn.width/2), 
-				          AppController.getMHeight((buttonMargin.y)-20)+(rBtn.height/2), 
+				new Rect (AppController.getMWidth(buttonMargin.x-20)+(rBtn.width/2), 
+				          AppController.getMHeight(buttonMargin.y-20)+(rBtn.height/2), 
 				          AppController.getMWidth (40), AppController.getMWidth(40));
 		}
 		
@@ -331,21 +330,19 @@ public class ItemButtonScroller2 : MonoBehaviour {
 			// Only cells that overlap the visible horizontal span are drawn; hidden cells still
 			// move the layout cursor on.
 			if (rBtn.xMax >= scrollBarPosition.x && rBtn.xMin <= scrollBarPosition.x + rList.width) {
-				bool press = false;
-				press = GUI.Button (rBtn, string.Empty, optionsSkin.customStyles [i]);
+				GUI.Button (rBtn, string.Empty, optionsSkin.customStyles [i]);
 
 				if (isItemsLock) {
 
-					if(checkUnlockButtonState(i) == true){
+					if(checkUnlockButtonState(i)){
 
-						press = GUI.Button (rLock, string.Empty, optionsSkin.customStyles [optionsSkin.customStyles.Length-1]);
+						GUI.Button (rLock, string.Empty, optionsSkin.customStyles [optionsSkin.customStyles.Length-1]);
 					}
 				}
 			}
 			// x is the cell's column; after the last column the cursor wraps to the start of the
 			// next row, and the padlock keeps its place on the button.
 			x = (int)(i % itemsIn_axis.x);
-			y = (int)(i / itemsIn_axis.x);
 
 			if (x < itemsIn_axis.x - 1) {
 				rBtn.x += itemSize.x + AppController.getMWidth(buttonMargin.x);
@@ -376,7 +373,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 	/// off the window and padding, then divide by the cell size; e.g. cells 110 high and y = 250
 	/// give row 2.
 	/// </summary>
-	int TouchToRowIndex (Vector2 touchPos) {
+	int TouchToItemIndex (Vector2 touchPos) {
 		int row = -1;
 		int col = -1;
 		
@@ -408,15 +405,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 	/// orientations.
 	/// </summary>
 	bool IsTouchInsideList (Vector2 touchPos) {
-		Vector2 newPosition;
-		
-		if ((int)orientation == (int)ORIENTATION.VERTICAL) {
-			
-			newPosition = new Vector2 (touchPos.x, Screen.height - touchPos.y);
-		} else {
-			newPosition = new Vector2 (touchPos.x, Screen.height - touchPos.y);
-			
-		}
+		Vector2 newPosition = new Vector2 (touchPos.x, Screen.height - touchPos.y);
 		Rect rect = new Rect (AppController.getMWidth(listPadding.x) + windowRect.x, 
 		                      AppController.getMHeight(listPadding.y) + windowRect.y, 
 		                      listVisibleInWindowSize.x, listVisibleInWindowSize.y);
@@ -437,7 +426,7 @@ public class ItemButtonScroller2 : MonoBehaviour {
 			if (AppController.IsSound){
 			GetComponent<AudioSource>().Play();
 			}
-				if (checkUnlockButtonState(itemIndex) == true) {
+				if (checkUnlockButtonState(itemIndex)) {
 					
 						// Plays still needed, e.g. 10 needed with 7 played shows 3.
 						dialogText.playCont = UnlockNumber[itemIndex] - AppController.gamePlayed;
