@@ -11,7 +11,7 @@ public class Eating : MonoBehaviour {
 	private Sprite originalSprite;
 	private Texture2D originalSpriteTexture;
 	private Texture2D originalTextureDummy;
-	private Texture2D maskedSprite; 
+	private Texture2D maskedTexture; 
 	private Color colorPixel;
 	
 	private bool detected=false;
@@ -37,7 +37,7 @@ public class Eating : MonoBehaviour {
 		   // Pivot is centred, which EatIt relies on when it finds the sprite's corner from its
 		   // screen position.
 		   GetComponent<SpriteRenderer>().sprite = Sprite.Create(originalTextureDummy,originalSprite.rect,new Vector2(0.5f,0.5f),100);
-		   maskedSprite = GetComponent<SpriteRenderer>().sprite.texture;
+		   maskedTexture = GetComponent<SpriteRenderer>().sprite.texture;
 	}
 	
 	// Update is called once per frame
@@ -91,13 +91,12 @@ public class Eating : MonoBehaviour {
 
 		    if (Input.GetMouseButtonDown (0) && Application.platform!=RuntimePlatform.Android) {
 
-				Vector3 touchPos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				Vector2 touchPos2=new Vector2(touchPos.x,touchPos.y);
+				Vector2 touchPos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
 
 				if (! detected) {
 					
-					Collider2D[] colliders=Physics2D.OverlapPointAll(touchPos2);
+					Collider2D[] colliders=Physics2D.OverlapPointAll(touchPos);
 					for(int i=0;i<colliders.Length;i++){
 						
 						if(colliders[i]==GetComponent<Collider2D>()){
@@ -128,33 +127,32 @@ public class Eating : MonoBehaviour {
 		// centre (400,300) with getMWidth/getMHeight giving 200 and 100 puts the corner at
 		// (300,250), so a tap at (350,260) lands at (50,10).
 		Vector2 myPos = Camera.main.WorldToScreenPoint (transform.position);
-		Vector2 m_Pos = new Vector2 (myPos.x, myPos.y);
-		Vector2 m_Trans = new Vector2 (m_Pos.x - (AppController.getMWidth(maskedSprite.width) / 2),
-		                               m_Pos.y - (AppController.getMHeight(maskedSprite.height) / 2));
+		Vector2 spriteCorner = new Vector2 (myPos.x - (AppController.getMWidth(maskedTexture.width) / 2),
+		                                    myPos.y - (AppController.getMHeight(maskedTexture.height) / 2));
 		
-		Vector2 returnPosition = new Vector2 (touchPos.x - m_Trans.x, 
-		                                      touchPos.y - m_Trans.y);
+		Vector2 touchInSprite = new Vector2 (touchPos.x - spriteCorner.x, 
+		                                     touchPos.y - spriteCorner.y);
 		
 		// dummyTexture is the bite shape, centred on the tap; each fully transparent pixel in it
 		// clears one sprite pixel.
 		for (int x = 0; x < dummyTexture.width; x++) {
 			for (int y = 0; y < dummyTexture.height; y++) {
 				
-				Vector2 pos = new Vector2 (AppController.getRWidth(returnPosition.x) - dummyTexture.width / 2 + x,  
-				                           AppController.getRWidth(returnPosition.y) - dummyTexture.height / 2 + y);
+				Vector2 pos = new Vector2 (AppController.getRWidth(touchInSprite.x) - dummyTexture.width / 2 + x,  
+				                           AppController.getRWidth(touchInSprite.y) - dummyTexture.height / 2 + y);
 				
 				// Pixels outside the sprite texture are skipped; the strict > 0 means row 0 and
 				// column 0 are never cleared.
-				if (dummyTexture.GetPixel (x, y).a == 0 && pos.x < maskedSprite.width && pos.x > 0 && pos.y < maskedSprite.height && pos.y > 0) {
-					colorPixel = maskedSprite.GetPixel (Mathf.FloorToInt (pos.x), Mathf.FloorToInt (pos.y));
+				if (dummyTexture.GetPixel (x, y).a == 0 && pos.x < maskedTexture.width && pos.x > 0 && pos.y < maskedTexture.height && pos.y > 0) {
+					colorPixel = maskedTexture.GetPixel (Mathf.FloorToInt (pos.x), Mathf.FloorToInt (pos.y));
 					// Only alpha is zeroed; the colour channels stay.
 					colorPixel.a = 0;
-					maskedSprite.SetPixel (Mathf.FloorToInt (pos.x), Mathf.FloorToInt (pos.y), colorPixel);
+					maskedTexture.SetPixel (Mathf.FloorToInt (pos.x), Mathf.FloorToInt (pos.y), colorPixel);
 				}
 			}            
 		}
 		// One Apply after the loop uploads all changed pixels at once.
-		maskedSprite.Apply();
+		maskedTexture.Apply();
 	}
 
 }
