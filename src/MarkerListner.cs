@@ -6,13 +6,13 @@ public class MarkerListner : MonoBehaviour {
     public Animator markerAnimator;
     
     public bool SoundChk;
-    GameObject temp;
+    GameObject milkTutorial;
     public Collider2D cutterCollider;
     public Animator cutterTutorial;
     public bool soundChk2 = false;
 	// Use this for initialization
 	void Awake () {
-        temp = GameObject.Find("milkTutorial");
+        milkTutorial = GameObject.Find("milkTutorial");
 	}
 	void Start () {
 	
@@ -62,7 +62,7 @@ public class MarkerListner : MonoBehaviour {
         {
             GetComponent<AudioSource>().Stop();
         }
-        temp.SendMessage("changeImage");
+        milkTutorial.SendMessage("changeImage");
     }
     void startSound()
     {   

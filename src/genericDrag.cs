@@ -14,10 +14,9 @@ public class genericDrag : MonoBehaviour {
 
     public bool istutorial;
     public GameObject helper;
-    GameObject temp;
 
     public MarkerListner reciever;
-    bool tempchk;
+    bool droppedOnMarker;
     
 	// Use this for initialization
 	void Awake () {
@@ -75,7 +74,7 @@ public class genericDrag : MonoBehaviour {
                 {
                     // The drop is tested before snapping back, because the overlap check uses the
                     // dragged position.
-                    tempchk = reciever.MessageRecieved2();
+                    droppedOnMarker = reciever.MessageRecieved2();
                     // Returns to the start position on a hit or a miss.
                     transform.position = initialPosition;
                     detected = false;
@@ -84,7 +83,7 @@ public class genericDrag : MonoBehaviour {
                         Indicator.SetActive(false);
                     }
                     // On a hit the helper is left showing.
-                    if (istutorial && !tempchk)
+                    if (istutorial && !droppedOnMarker)
                     {
                         helper.SetActive(false);
                     }
