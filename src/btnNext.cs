@@ -22,16 +22,16 @@ public class btnNext : MonoBehaviour {
 	
 	private bool CheckState () {
 		
-		bool temp = true;
+		bool allDone = true;
 		
-		foreach (bool bol in work_done) {
-			if (!bol) {
-				temp  = false;
+		foreach (bool done in work_done) {
+			if (!done) {
+				allDone = false;
 				break;
 			}
 		}
 		
-		return temp;
+		return allDone;
 	}
 	
 	void Update () {
