@@ -16,7 +16,6 @@ public class dialogText : MonoBehaviour {
 	public static int playCont;
 	
 	private Vector2 rectPosition;
-	private int sceneNumber;
 	
 	void Awake () {
 		
@@ -29,7 +28,7 @@ public class dialogText : MonoBehaviour {
 	
 	void OnGUI () {
 		
-		rectPosition = (Vector2)Camera.main.WorldToScreenPoint (gameObject.transform.position);
+		rectPosition = Camera.main.WorldToScreenPoint (gameObject.transform.position);
 		
 		bubbleStyle.customStyles [0].normal.textColor = textColor;
 		bubbleStyle.customStyles [0].fontSize = Mathf.FloorToInt (AppController.getMWidth(fontSize));
